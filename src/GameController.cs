@@ -71,6 +71,7 @@ public class GameController : MonoBehaviour
         acilanKart = 0; // OYUN BASINDA ACILAN KART SAYISI 0 
         kapananKart = 0; // OYUN BASINDA KAPANAN KART SAYISI
         silinenKart = 0; // OYUN BASINDA SILINEN KART SAYISINI 0 BELIRLENIR.
+        kartSayisi = GameObject.FindGameObjectsWithTag("Kart").Length; // OYUN BASINDA SAHNEDEKI KART SAYISI BELIRLENIR.
         acilanObje.RemoveRange(0, acilanObje.Count); // OYUN BASINDA ACILAN KARTLARIN OLDUGU LISTE SILINIR.
         mySource = GetComponent<AudioSource>();
         stGameOverSound = gameoverSound;

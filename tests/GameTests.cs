@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,6 +10,17 @@ public class GameTests
     {
         Scene.NewRun(difficulty);
         return Scene.Load();
+    }
+
+    static Sprite Shown(KartDondur card) => card.GetComponent<Image>().sprite;
+
+    static bool Gone(Component obj) => !Engine.Objects.Contains(obj.gameObject);
+
+    static void Win(Scene scene)
+    {
+        foreach (var i in new[] { 0, 3, 1, 4, 2, 5 })
+            Assert.True(scene.TapWhenReady(scene.Cards[i]));
+        Assert.True(Scene.Run(() => scene.Over, 2));
     }
 
     [Fact]
@@ -31,5 +41,105 @@ public class GameTests
             Assert.Equal(text, scene.Controller.LevelStartText.text);
             Assert.Equal(countdown, scene.Countdown.sayacText.text);
         }
+    }
+
+    [Fact]
+    public void RevealShowsEveryFaceOnNormalThenTurnsBackAndNoneOnEasy()
+    {
+        var scene = Start(1);
+        Scene.Run(1.6f);
+        Assert.All(scene.Cards, card => Assert.Same(card.donusecekResim, Shown(card)));
+        Scene.Run(2);
+        Assert.All(scene.Cards, card => Assert.Same(Scene.Back, Shown(card)));
+        Assert.All(scene.Cards, card => Assert.True(card.GetComponent<Button>().interactable));
+        scene = Start(0);
+        Assert.False(Scene.Run(() => Array.Exists(scene.Cards, card => Shown(card) != Scene.Back), 3));
+    }
+
+    [Fact]
+    public void TapsWaitForTheRevealAndOpenAtMostTwoCards()
+    {
+        var scene = Start(1);
+        Scene.Run(1);
+        Assert.False(Scene.Tap(scene.Cards[0]));
+        Scene.Run(3);
+        Assert.True(Scene.Tap(scene.Cards[0]));
+        Assert.False(Scene.Tap(scene.Cards[0]));
+        Assert.True(Scene.Tap(scene.Cards[1]));
+        Assert.False(Scene.Tap(scene.Cards[2]));
+        Scene.Run(.5f);
+        Assert.Same(scene.Cards[0].donusecekResim, Shown(scene.Cards[0]));
+        Assert.False(Scene.Tap(scene.Cards[0]));
+        Assert.Same(Scene.Back, Shown(scene.Cards[2]));
+    }
+
+    [Fact]
+    public void SameFacesAreRemovedAndDifferentFacesFlipBack()
+    {
+        var scene = Start(1);
+        Assert.True(scene.TapWhenReady(scene.Cards[0]));
+        Assert.True(scene.TapWhenReady(scene.Cards[3]));
+        Scene.Run(1.2f);
+        Assert.True(Gone(scene.Cards[0]) && Gone(scene.Cards[3]));
+        Assert.Equal(2, GameController.silinenKart);
+        Assert.True(scene.TapWhenReady(scene.Cards[1]));
+        Assert.True(scene.TapWhenReady(scene.Cards[2]));
+        Scene.Run(1.5f);
+        Assert.False(Gone(scene.Cards[1]) || Gone(scene.Cards[2]));
+        Assert.Same(Scene.Back, Shown(scene.Cards[1]));
+        Assert.Same(Scene.Back, Shown(scene.Cards[2]));
+        Assert.True(Scene.Tap(scene.Cards[1]));
+    }
+
+    [Fact]
+    public void CountdownRunsAfterTheRevealInWholeSecondsAndStopsAtZero()
+    {
+        var scene = Start(1);
+        Scene.Run(2.8f);
+        Assert.Equal(100, GeriSayim.SayacSuresi);
+        Scene.Run(1.7f);
+        Assert.Equal("98", scene.Countdown.sayacText.text);
+        Assert.True(Scene.Run(() => GameController.silinenKart > 0));
+        Assert.Equal("00", scene.Countdown.sayacText.text);
+        Scene.Run(() => GeriSayim.SayacSuresi < 0 || scene.Over);
+        Assert.True(scene.Over);
+        Assert.Equal("00", scene.Countdown.sayacText.text);
+    }
+
+    [Fact]
+    public void WinAddsTheWholeSecondsLeftToTheSavedScoreAndSendsIt()
+    {
+        Scene.NewRun(1);
+        PlayerPrefs.SetInt("score1", 1200);
+        var scene = Scene.Load();
+        Win(scene);
+        var score = 1200 + Mathf.FloorToInt(GeriSayim.SayacSuresi);
+        Assert.InRange(score, 1295, 1299);
+        Assert.Equal("CONGRATULATIONS", scene.Controller.GameEndText.text);
+        Assert.Equal(score, PlayerPrefs.GetInt("score1"));
+        Assert.Equal(2, PlayerPrefs.GetInt("DifficultyLevel1"));
+        Assert.Equal(score, PlayGamesPlatform.Instance.scores["normal_board"]);
+        Assert.Equal("0001200", scene.Controller.LastScore.text);
+        Assert.Equal(score.ToString("0000000"), scene.Controller.NewScore.text);
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void TimeOverShrinksTheCardsAwayOneAfterAnotherAndKeepsTheScore()
+    {
+        Scene.NewRun(0);
+        PlayerPrefs.SetInt("score0", 300);
+        var scene = Scene.Load();
+        Assert.True(Scene.Run(() => Gone(scene.Cards[0])));
+        Assert.False(Gone(scene.Cards[5]));
+        Assert.True(Scene.Run(() => scene.Over, 2));
+        Assert.All(scene.Cards, card => Assert.True(Gone(card)));
+        Assert.Equal("TIMEOVER", scene.Controller.GameEndText.text);
+        Assert.Same(scene.Controller.timeoutSound, Assert.Single(scene.Controller.GetComponent<AudioSource>().played));
+        Assert.Equal(300, PlayerPrefs.GetInt("score0"));
+        Assert.Equal(1, PlayerPrefs.GetInt("DifficultyLevel0", 1));
+        Assert.Equal("0000300", scene.Controller.NewScore.text);
+        Assert.Equal(1, ReklamScript.Shown);
+        Assert.Equal(0, Time.timeScale);
     }
 }
