@@ -127,6 +127,8 @@ public class Scene
         return Tap(card);
     }
 
+    public static bool Gone(Component obj) => !Engine.Objects.Contains(obj.gameObject);
+
     public bool Over => Controller.GameOverObject.activeSelf;
 
     public static void Main(string[] args)
@@ -134,7 +136,8 @@ public class Scene
         NewRun(int.Parse(args[0]));
         var scene = Load();
         var game = scene.Controller;
-        void Say(string what) => Console.WriteLine($"{Engine.Now:0.00} s: {what}; countdown {scene.Countdown.sayacText.text}; pause " + (game.PauseBtn.interactable ? "unlocked" : "locked"));
+        void Say(string what) => Console.WriteLine($"{Engine.Now:0.00} s: {what}; countdown {scene.Countdown.sayacText.text}; pause "
+            + (game.PauseBtn.interactable ? "unlocked" : "locked") + "; intro " + (Gone(scene.Intro) ? "gone" : scene.Intro.gameObject.activeSelf ? "shown" : "hidden"));
         int Faces() => scene.Cards.Count(c => c.GetComponent<Image>().sprite != Back);
         Say("start: " + game.LevelStartText.text.Replace("\n", " / "));
         Run(() => Faces() > 0, 2);
@@ -156,6 +159,6 @@ public class Scene
         }
         scene = Load();
         game = scene.Controller;
-        Say("next round: " + game.LevelStartText.text.Replace("\n", " / "));
+        Say("next round: " + game.LevelStartText.text.Replace("\n", " / ") + $"; leaderboard objects: {Engine.Objects.Count(obj => obj.GetComponent<GoogleLeaderboard>() != null)}");
     }
 }

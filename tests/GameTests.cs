@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,8 +14,6 @@ public class GameTests
     }
 
     static Sprite Shown(KartDondur card) => card.GetComponent<Image>().sprite;
-
-    static bool Gone(Component obj) => !Engine.Objects.Contains(obj.gameObject);
 
     static void Win(Scene scene)
     {
@@ -80,12 +79,12 @@ public class GameTests
         Assert.True(scene.TapWhenReady(scene.Cards[0]));
         Assert.True(scene.TapWhenReady(scene.Cards[3]));
         Scene.Run(1.2f);
-        Assert.True(Gone(scene.Cards[0]) && Gone(scene.Cards[3]));
+        Assert.True(Scene.Gone(scene.Cards[0]) && Scene.Gone(scene.Cards[3]));
         Assert.Equal(2, GameController.silinenKart);
         Assert.True(scene.TapWhenReady(scene.Cards[1]));
         Assert.True(scene.TapWhenReady(scene.Cards[2]));
         Scene.Run(1.5f);
-        Assert.False(Gone(scene.Cards[1]) || Gone(scene.Cards[2]));
+        Assert.False(Scene.Gone(scene.Cards[1]) || Scene.Gone(scene.Cards[2]));
         Assert.Same(Scene.Back, Shown(scene.Cards[1]));
         Assert.Same(Scene.Back, Shown(scene.Cards[2]));
         Assert.True(Scene.Tap(scene.Cards[1]));
@@ -130,10 +129,10 @@ public class GameTests
         Scene.NewRun(0);
         PlayerPrefs.SetInt("score0", 300);
         var scene = Scene.Load();
-        Assert.True(Scene.Run(() => Gone(scene.Cards[0])));
-        Assert.False(Gone(scene.Cards[5]));
+        Assert.True(Scene.Run(() => Scene.Gone(scene.Cards[0])));
+        Assert.False(Scene.Gone(scene.Cards[5]));
         Assert.True(Scene.Run(() => scene.Over, 2));
-        Assert.All(scene.Cards, card => Assert.True(Gone(card)));
+        Assert.All(scene.Cards, card => Assert.True(Scene.Gone(card)));
         Assert.Equal("TIMEOVER", scene.Controller.GameEndText.text);
         Assert.Same(scene.Controller.timeoutSound, Assert.Single(scene.Controller.GetComponent<AudioSource>().played));
         Assert.Equal(300, PlayerPrefs.GetInt("score0"));
@@ -141,5 +140,54 @@ public class GameTests
         Assert.Equal("0000300", scene.Controller.NewScore.text);
         Assert.Equal(1, ReklamScript.Shown);
         Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void NextRoundCarriesLevelAndScoreResetsStaticsAndKeepsOneLeaderboard()
+    {
+        var first = Start(1);
+        Win(first);
+        var score = PlayerPrefs.GetInt("score1");
+        var next = Scene.Load();
+        Assert.Equal("normal\nLevel 2", next.Controller.LevelStartText.text);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(6, GameController.kartSayisi);
+        Assert.Equal(0, GameController.silinenKart + GameController.kapananKart + GameController.acilanKart);
+        Assert.Equal(100, GeriSayim.SayacSuresi);
+        Assert.Same(first.Leaderboard, GoogleLeaderboard.instance);
+        Assert.True(Scene.Gone(next.Leaderboard));
+        Assert.Single(Engine.Objects, obj => obj.GetComponent<GoogleLeaderboard>() != null);
+        Win(next);
+        Assert.Equal(score.ToString("0000000"), next.Controller.LastScore.text);
+    }
+
+    [Fact]
+    public void LeaderboardTapSignsInFirstThenShowsTheBoards()
+    {
+        Win(Start(1));
+        var score = PlayerPrefs.GetInt("score1");
+        GoogleLeaderboard.instance.sendScore("easy_board", 5);
+        var screen = new StringWriter();
+        Console.SetOut(screen);
+        GoogleLeaderboard.instance.showLeaderboard();
+        Assert.True(Social.localUser.authenticated);
+        Assert.Equal("", screen.ToString());
+        GoogleLeaderboard.instance.showLeaderboard();
+        Assert.Equal($"leaderboard normal_board: {score}\nleaderboard easy_board: 5\n", screen.ToString());
+        screen.GetStringBuilder().Clear();
+        GoogleLeaderboard.instance.showLeaderboard("normal_board");
+        Assert.Equal($"leaderboard normal_board: {score}\n", screen.ToString());
+    }
+
+    [Fact]
+    public void IntroGoesAfterItsClipAndIsHiddenOnTheNextLoad()
+    {
+        var scene = Start(1);
+        Assert.True(scene.Intro.gameObject.activeSelf);
+        Scene.Run(1.9f);
+        Assert.False(Scene.Gone(scene.Intro));
+        Scene.Run(.2f);
+        Assert.True(Scene.Gone(scene.Intro));
+        Assert.False(Scene.Load().Intro.gameObject.activeSelf);
     }
 }
