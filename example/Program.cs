@@ -11,7 +11,7 @@ public class Scene
     public const float Step = 1 / 60f;
     public static readonly Sprite Back = new Sprite { name = "back" };
     /// <summary> Card i shows face i % 3, so cards 0-3, 1-4 and 2-5 match. </summary>
-    public static readonly Sprite[] Faces = { new Sprite { name = "face0" }, new Sprite { name = "face1" }, new Sprite { name = "face2" } };
+    static readonly Sprite[] Faces = { new Sprite { name = "face0" }, new Sprite { name = "face1" }, new Sprite { name = "face2" } };
     static readonly AnimationClip flip = new AnimationClip { name = "flip", length = .5f };
 
     public introSil Intro;
@@ -138,12 +138,12 @@ public class Scene
         var game = scene.Controller;
         void Say(string what) => Console.WriteLine($"{Engine.Now:0.00} s: {what}; countdown {scene.Countdown.sayacText.text}; pause "
             + (game.PauseBtn.interactable ? "unlocked" : "locked") + "; intro " + (Gone(scene.Intro) ? "gone" : scene.Intro.gameObject.activeSelf ? "shown" : "hidden"));
-        int Faces() => scene.Cards.Count(c => c.GetComponent<Image>().sprite != Back);
+        int FacesShown() => scene.Cards.Count(c => c.GetComponent<Image>().sprite != Back);
         Say("start: " + game.LevelStartText.text.Replace("\n", " / "));
-        Run(() => Faces() > 0, 2);
-        Say($"{Faces()} faces shown");
-        Run(() => Faces() == 0);
-        Say($"{Faces()} faces shown");
+        Run(() => FacesShown() > 0, 2);
+        Say($"{FacesShown()} faces shown");
+        Run(() => FacesShown() == 0);
+        Say($"{FacesShown()} faces shown");
         foreach (var arg in args.Skip(1).Where(a => a != "leaderboard"))
         {
             Say($"card {arg} " + (scene.TapWhenReady(scene.Cards[int.Parse(arg)]) ? "opens" : "takes no tap"));
