@@ -76,9 +76,9 @@ public class GameController : MonoBehaviour
         mySource = GetComponent<AudioSource>();
         stGameOverSound = gameoverSound;
         kartGosterilmeSuresi =_OyunBasindaKartinGosterilmeSuresi[ PlayerPrefs.GetInt("oyun_zorlugu", 1)]; // KARTLARIN GOSTERILME SURESI BELIRLENIYOR.
-        // Pause unlocks after the reveal. The last term is the number of clips on layer 0, not a
-        // duration. With show time 1.5, gecikme 0.2 and one clip: 3 + 0.4 + 2 = 5.4 s.
-        Invoke("KartlarKapatildi",kartGosterilmeSuresi*2 + kartPrefab.GetComponent<KartDondur>().gecikme*2 + LevelStartText.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0).Length * 2);
+        // Pause unlocks after the reveal. With show time 1.5, gecikme 0.2 and a 1 s level-start
+        // clip: 3 + 0.4 + 2 = 5.4 s.
+        Invoke("KartlarKapatildi",kartGosterilmeSuresi*2 + kartPrefab.GetComponent<KartDondur>().gecikme*2 + LevelStartText.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.length * 2);
     }
 
     void KartlarKapatildi()

@@ -38,14 +38,14 @@ public class KartDondur : MonoBehaviour
         // BURADA KARTLIRN OYUN BASINDA AYARLANAN SURELERDE YANILIP KAPANMASINI DEVAM ETTIRME ISLEMI YAPILIYOR.
         if (GameController.kartGosterilmeSuresi >= .5f)
         {
-            // The added term is the number of clips on layer 0 of the text, not their length.
-            Invoke("KartlariGoster", gecikme + _GameController.LevelStartText.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0).Length );            
+            // The added term is the length of the level-start text's clip.
+            Invoke("KartlariGoster", gecikme + _GameController.LevelStartText.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.length );            
         }
         // BURADA KARTLIRN OYUN BASINDA AYARLANAN SURELERDE YANILIP KAPANMASINI DURDURMA ISLEMI YAPILIYOR VE ILERDE TIKLADIGIMIZDA KAPANMASINA YARDIMCI  IS YAPILIYOR.
         else
         {
             //DURDURULAN KARTLARDA ACILIP KAPATMA ISLEMINI PEKISTIRMEK ICIN ANIMATION CLIP SURESINI 2 ILE CARPTIK 
-            Invoke("StartInvoke", _GameController.LevelStartText.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0).Length*2  );
+            Invoke("StartInvoke", _GameController.LevelStartText.GetComponent<Animator>().GetCurrentAnimatorClipInfo(0)[0].clip.length*2  );
         }
     }    
     void StartInvoke()

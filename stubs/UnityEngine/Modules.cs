@@ -59,7 +59,10 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
     }
 
-    public struct AnimatorClipInfo { }
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip;
+    }
 
     public class Animator : Behaviour
     {
@@ -68,7 +71,7 @@ namespace UnityEngine
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
-        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[layerIndex == 0 ? clips.Length : 0];
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => layerIndex == 0 ? Array.ConvertAll(clips, c => new AnimatorClipInfo { clip = c }) : new AnimatorClipInfo[0];
     }
 
     /// <summary> Hands every call on to Active, the platform that was made active. </summary>
