@@ -36,7 +36,7 @@ public class GameController : MonoBehaviour
     public Text LevelStartText;
     public Button PauseBtn;
 /// <summary>  OYUN BASINDA KARTLARIN GOSTERILME SURESI </summary>
-    public float[] _OyunBasindaKartinGosterilmeSuresi = { default, 1.5f,3f };
+    public float[] _OyunBasindaKartinGosterilmeSuresi = { 0f, 1.5f,3f };
     int oyunzorlugu,level,lastscore;
     /// <summary> KARTLARIN OLUSACAGI PREFAB </summary>
     public GameObject kartPrefab;
@@ -146,7 +146,7 @@ public class GameController : MonoBehaviour
     /// <summary> OYUN KAZANILDIGI  ZAMAN CALISIR ESLESTIRMELER BASARILI ISE CALISACAK </summary>
     public void Success()
     {
-        nextLevelBtn.SetActive(true); ;
+        nextLevelBtn.SetActive(true);
         cardsUi.SetActive(false); // KART PANELLERI KAPATILIYOR
         GamePlayUi.SetActive(false); // OYUN EKRANI KAPATILIYOR
         GameOverObject.SetActive(true); // OYUN BITENI EKRANI AKTIF EDILIYOR.
