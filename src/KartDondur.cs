@@ -65,8 +65,7 @@ public class KartDondur : MonoBehaviour
         Invoke("DeAktif", KartAnimasyonDosyasi.length);
         // KART GOSTERILMESI ICIN KOSULLAR
         // KART ACILIP KAPAKNIYOR AMA TAM OLARAK GECIS ANIMASYONU TAMAMLANMADAN ALTTAKI INVOKE CAGRILIYOR.
-        float sure = GameController.kartGosterilmeSuresi + gecikme ;
-        Invoke("KartlariKapat", sure);
+        Invoke("KartlariKapat", GameController.kartGosterilmeSuresi + gecikme);
         CancelInvoke("KartlariGoster");
     }
     /// <summary> UI KARTIN RESMININ DEGISTIGI FONKSIYON. </summary>
