@@ -29,11 +29,11 @@ public class GeriSayim : MonoBehaviour
         {
             GameController.SureBittiBool = true;
             GameObject[] SilinmemisObje = GameObject.FindGameObjectsWithTag("Kart");
-            float KartilanSureKontrol = .1f;
+            float SilmeSuresi = .1f;
             foreach(GameObject _obje in SilinmemisObje)
             {
-                KartilanSureKontrol = KartilanSureKontrol + .1f;
-                _obje.GetComponent<KartDondur>().kartiSilmeSuresi = KartilanSureKontrol;
+                SilmeSuresi = SilmeSuresi + .1f;
+                _obje.GetComponent<KartDondur>().kartiSilmeSuresi = SilmeSuresi;
             }
         }
     }
