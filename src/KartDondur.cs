@@ -91,9 +91,9 @@ public class KartDondur : MonoBehaviour
     /// <summary> OYUN BASLANGICI KARTLARIN KAPATILMASI ICIN INVOKE ICINDE CAGRILAN FONKSIYON  </summary>
     void KartlariKapat()
     {
-        //aktif ettik y?z d?nd?
+        //aktif ettik yüz döndü
         myAnim.SetBool("Aktif", true);
-        //resim ilk resme d?n?ld?
+        //resim ilk resme dönüldü
         Invoke("ResimDegistir", KartAnimasyonDosyasi.length * .5f);
         //animasyonu kapatttik
         Invoke("DeAktif", KartAnimasyonDosyasi.length);
